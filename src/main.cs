@@ -143,11 +143,10 @@ namespace main
             }
             TextOut(0, 75, "Done!");
             TextOut(0, 90, "Saving results...");
-            // The prefix is glued onto the whole entered text, so a name that includes a folder
-            // gets the prefix in front of the folder, not the file.
-            pic_r.Save("result_r_" + FileName);
-            pic_g.Save("result_g_" + FileName);
-            pic_b.Save("result_b_" + FileName);
+            // Each result goes into the entered name's folder, with the prefix in front of the file's name.
+            pic_r.Save(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(FileName), "result_r_" + System.IO.Path.GetFileName(FileName)));
+            pic_g.Save(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(FileName), "result_g_" + System.IO.Path.GetFileName(FileName)));
+            pic_b.Save(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(FileName), "result_b_" + System.IO.Path.GetFileName(FileName)));
             TextOut(0, 105, "Give me a YEAH!");
             // The pause keeps the final message readable before Halt closes the program.
             PABCSystem.PABCSystem.Sleep(3500);
