@@ -41,9 +41,9 @@ namespace main
             else
             {
                 // Dividing by 3.0 keeps the fraction before rounding; r=10, g=20, b=30 gives 20.0,
-                // and the mean of 0..255 values stays in 0..255, so the byte casts never overflow.
+                // and the mean of 0..255 values stays in 0..255, a valid channel for RGB.
                 avg = PABCSystem.PABCSystem.Round(((r + g) + b) / 3.0);
-                return RGB(((byte)(avg)), ((byte)(avg)), ((byte)(avg)));
+                return RGB(avg, avg, avg);
             }
         }
         
@@ -65,7 +65,7 @@ namespace main
             else
             {
                 avg = PABCSystem.PABCSystem.Round(((r + g) + b) / 3.0);
-                return RGB(((byte)(avg)), ((byte)(avg)), ((byte)(avg)));
+                return RGB(avg, avg, avg);
             }
         }
         
@@ -87,7 +87,7 @@ namespace main
             else
             {
                 avg = PABCSystem.PABCSystem.Round(((r + g) + b) / 3.0);
-                return RGB(((byte)(avg)), ((byte)(avg)), ((byte)(avg)));
+                return RGB(avg, avg, avg);
             }
         }
         
